@@ -16,7 +16,7 @@ public class AppStore : MonoBehaviour {
 	/// Fires only if this object has a collider.
 	/// </summary>
 	void OnMouseDown () {
-		PlayerPrefs.GetInt ("rate", 1);  
+		PlayerPrefs.SetInt ("rate", 1);
 		Application.OpenURL ("market://details?id=com.ZalriZa.Protect");
 		// Destruction waits until the end of the frame, so the lines below still run.
 		Destroy (gameObject);
