@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly HashSet<GameObject> doomed = new HashSet<GameObject>();
-        public static int frames;
+        internal static int frames;
 
         /// <summary>
         /// Every live object, children included.
