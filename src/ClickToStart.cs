@@ -13,25 +13,24 @@ public class ClickToStart : MonoBehaviour
     {
         Destroy(gameObject);
         playing = true;
+        float rotation = Random.Range(0, 360);
         // Int arguments make the maximum exclusive: 6..34 becomes 6..20 or -6..-19 (25 → -10).
-        float random = Random.Range(1, 10);
-        float random5 = Random.Range(0, 360);
-        float speed1 = Random.Range(6, 35);
-        if (speed1 > 20)
+        float startX = Random.Range(6, 35);
+        if (startX > 20)
         {
-            speed1 = 15 - speed1;
+            startX = 15 - startX;
         }
         // 10..29 becomes 10..20 or -10..-18 (25 → -14), giving the first square an offset start.
-        float speed2 = Random.Range(10, 30);
-        if (speed2 > 20)
+        float startY = Random.Range(10, 30);
+        if (startY > 20)
         {
-            speed2 = 11 - speed2;
+            startY = 11 - startY;
         }
         GameObject[] UI = GameObject.FindGameObjectsWithTag("GameOver");
 
         foreach (GameObject x in UI) { Destroy(x); }
 
-        Instantiate(Resources.Load("ObstacleFab"), new Vector2(speed1, speed2), Quaternion.Euler(0f, 0f, random5));
+        Instantiate(Resources.Load("ObstacleFab"), new Vector2(startX, startY), Quaternion.Euler(0f, 0f, rotation));
     }
     // Update is called once per frame
     void Update()
