@@ -78,13 +78,13 @@ public class SpawnSquares : MonoBehaviour
                 else
                 {
                     // Here 10 or -10 becomes the y value, and x runs from -9 to 8.
-                    int x = Random.Range(10, 12);
-                    if (x == 11)
+                    int y = Random.Range(10, 12);
+                    if (y == 11)
                     {
-                        x = -10;
+                        y = -10;
                     }
-                    int y = Random.Range(-9, 9);
-                    Instantiate(Resources.Load("ObstacleFab"), new Vector2(y, x), Quaternion.Euler(0f, 0f, rotation));
+                    int x = Random.Range(-9, 9);
+                    Instantiate(Resources.Load("ObstacleFab"), new Vector2(x, y), Quaternion.Euler(0f, 0f, rotation));
                 }
                 // The float overload includes both ends, so the next gap falls between C and B
                 // seconds.
