@@ -3,9 +3,9 @@ using UnityEngine;
 public class Obstacle : MonoBehaviour
 {
     public Vector2 aPosition1 = new Vector2(0f, 0f);
-    private float a = 3f;
+    private float speed = 3f;
     private AudioSource boom2;
-    private int dab;
+    private int rateDraw;
 
     // Use this for initialization
     void Start()
@@ -20,10 +20,10 @@ public class Obstacle : MonoBehaviour
         if (ClickToStart.playing)
         {
             //This gives variable speed based on score
-            a = 3 + (0.01f * Score.scoreValue);
+            speed = 3 + (0.01f * Score.scoreValue);
             // Squares home in on aPosition1 (the origin by default). Speed grows 0.01 per point:
-            // at score 50, a = 3.5 units per second.
-            transform.position = Vector2.MoveTowards(new Vector2(transform.position.x, transform.position.y), aPosition1, a * Time.deltaTime );
+            // at score 50, speed = 3.5 units per second.
+            transform.position = Vector2.MoveTowards(new Vector2(transform.position.x, transform.position.y), aPosition1, speed * Time.deltaTime );
         }
     }
     #pragma warning disable 618
@@ -38,9 +38,9 @@ public class Obstacle : MonoBehaviour
             // particle burst for each square.
             Destroy(GameObject.FindWithTag("protect"));
             ClickToStart.playing = false;
-            GameObject[] shield = GameObject.FindGameObjectsWithTag("square");
+            GameObject[] squares = GameObject.FindGameObjectsWithTag("square");
 
-            foreach (GameObject x in shield) {
+            foreach (GameObject x in squares) {
                 Instantiate(Resources.Load("ParticleFab"), x.transform.position, x.transform.rotation);
                 Destroy(x);
             }
@@ -48,14 +48,14 @@ public class Obstacle : MonoBehaviour
             DeathAnimation();
             Destroy(gameObject);
             Instantiate(Resources.Load("deathSound"), new Vector2(0f, 0f), Quaternion.identity);
-            // A stored 1 means never ask again. Otherwise dab is 1..5, so the rating prompt
+            // A stored 1 means never ask again. Otherwise rateDraw is 1..5, so the rating prompt
             // appears on one game over in five.
             int rate = PlayerPrefs.GetInt("rate");
             if (!rate.Equals(1))
             {
-                dab = Random.Range(1, 6);
+                rateDraw = Random.Range(1, 6);
             }
-            if (!rate.Equals(1) && dab == 2)
+            if (!rate.Equals(1) && rateDraw == 2)
             {
                 Instantiate(Resources.Load("totalRate"), new Vector2(-.48f, 0f), Quaternion.identity);
             }
