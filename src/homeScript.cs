@@ -18,9 +18,9 @@ public class homeScript : MonoBehaviour
         ClickToStart.playing = false;
         Instantiate(Resources.Load("Circle"), new Vector2(0f, 0f), Quaternion.identity);
         Instantiate(Resources.Load("StartFab"), new Vector2(0f, 1.19f), Quaternion.identity);
-        GameObject[] UI1 = GameObject.FindGameObjectsWithTag("GameOver");
+        GameObject[] UI = GameObject.FindGameObjectsWithTag("GameOver");
         Destroy(GameObject.FindWithTag("GameOver"));
-        foreach (GameObject x in UI1) { Destroy(x); }
+        foreach (GameObject x in UI) { Destroy(x); }
         Instantiate(Resources.Load("pPol"), new Vector2(0f, -8.57f), Quaternion.identity);
         Score.scoreValue = 0;
         Destroy(gameObject);
