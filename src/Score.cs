@@ -25,6 +25,6 @@ public class Score : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        score.text = string.Empty + scoreValue;
+        score.text = scoreValue.ToString();
     }
 }
